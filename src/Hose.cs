@@ -18,7 +18,7 @@ public class Hose : MonoBehaviour
 	{
         ftd = FindObjectOfType<fireTruckData>();
         wf = FindObjectOfType<waterFilling>();
-        decreaseWater = 1;
+        GameManager.Instance.decreaseWater = 1;
 
         mainScript = FindObjectOfType<trackGameObjects>();
         consumeWater = false;

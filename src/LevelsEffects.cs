@@ -18,7 +18,7 @@ public class LevelsEffects : MonoBehaviour
 	{
 		brc = FindObjectOfType<BookReadingScript> ();
 		backScene = false;
-		levelnum = PlayerPrefs.GetInt("levelCondiotions");
+		levelnum = PlayerPrefs.GetInt("levelCondiotions", levelCondiotions);
 		brc.btnBook(levelnum);
 
 		AudioListener.pause = false;
