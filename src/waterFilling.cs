@@ -29,14 +29,15 @@ public class waterFilling : MonoBehaviour
 			if (!stopIncreasingWaterBar)
 			{
 				GameManager.Instance.decreaseWater += Time.deltaTime / 4;
-				if (GameManager.Instance.decreaseWater >= 1)
-				{
-					GameManager.Instance.decreaseWater = 1;
-					stopIncreasingWaterBar = true;
-					GameManager.Instance.fullWater = true;
-					GameManager.Instance.reFill = false;
-					GameManager.Instance.showWaterBar = false;
-				}
+			}
+			// A tank still full from the last fill closes the bar at once.
+			if (GameManager.Instance.decreaseWater >= 1)
+			{
+				GameManager.Instance.decreaseWater = 1;
+				stopIncreasingWaterBar = true;
+				GameManager.Instance.fullWater = true;
+				GameManager.Instance.reFill = false;
+				GameManager.Instance.showWaterBar = false;
 			}
 		}
 		else if (hose.consumeWater)
