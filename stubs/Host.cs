@@ -92,7 +92,7 @@ namespace UnityEngine
             {
                 Transform t = go.transform;
                 go = null;
-                for (int c = 0; c < t.childCount; c++)
+                for (int c = 0; go == null && c < t.childCount; c++)
                     if (t.GetChild(c).gameObject.name == names[i]) go = t.GetChild(c).gameObject;
             }
             return go;

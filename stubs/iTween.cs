@@ -14,7 +14,7 @@ public class iTween : MonoBehaviour
     string kind, signature;
     Hashtable args;
     float delay, time, t;
-    bool running;
+    bool running, local;
     Vector3 from, to;
 
     public static Hashtable Hash(params object[] args)
@@ -47,6 +47,7 @@ public class iTween : MonoBehaviour
         tween.kind = kind;
         tween.signature = signature;
         tween.args = args;
+        tween.local = args.Contains("islocal") && (bool)args["islocal"];
         tween.delay = Number("delay", 0);
         tween.time = Number("time", 1);
 
@@ -57,14 +58,12 @@ public class iTween : MonoBehaviour
     {
         get
         {
-            bool local = args.Contains("islocal") && (bool)args["islocal"];
             if (kind == "scale") return transform.localScale;
             if (kind == "move") return local ? transform.localPosition : transform.position;
             return local ? transform.localEulerAngles : transform.eulerAngles;
         }
         set
         {
-            bool local = args.Contains("islocal") && (bool)args["islocal"];
             if (kind == "scale") transform.localScale = value;
             else if (kind == "move" && local) transform.localPosition = value;
             else if (kind == "move") transform.position = value;
