@@ -55,6 +55,7 @@ public class collisionDetector : MonoBehaviour
 
                 if (once)
                 {
+                    once = false;
                     GameManager.Instance.cameraCounter = 0;
                     // The root Rigidbody is stopped and made kinematic so physics can't move the
                     // car while the scene plays.
@@ -275,7 +276,7 @@ public class collisionDetector : MonoBehaviour
 
     /// <summary>
     /// Awards one of three star objects by comparing Timer with thirds of leveTime. With leveTime
-    /// 90: under 30 shows stars[0], between 30 and 60 shows stars[1], over 60 shows stars[2].
+    /// 90: under 30 shows stars[0], from 30 to under 60 shows stars[1], 60 or over shows stars[2].
     /// </summary>
     IEnumerator showStars()
     {
@@ -286,13 +287,13 @@ public class collisionDetector : MonoBehaviour
             stars[0].SetActive(true);
         }
 
-        else if (MainScript.Timer > timeModule && MainScript.Timer < timeModule * 2)
+        else if (MainScript.Timer >= timeModule && MainScript.Timer < timeModule * 2)
         {
 
             stars[1].SetActive(true);
         }
 
-        else if (MainScript.Timer > timeModule * 2)
+        else if (MainScript.Timer >= timeModule * 2)
         {
             stars[2].SetActive(true);
         }

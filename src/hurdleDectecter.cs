@@ -38,6 +38,7 @@ public class hurdleDectecter : MonoBehaviour
             if (GameObject.Find("Track").GetComponent<trackGameObjects>().crashed == false && GameObject.Find("Track").GetComponent<trackGameObjects>().pause == true)
             {
                 print("GameOver");
+                GameObject.Find("Track").GetComponent<trackGameObjects>().crashed = true;
                 Invoke("harrja", 1.3f);
             }
         }

@@ -94,6 +94,8 @@ public class FireTruckTests
         Assert.Equal(3, PlayerPrefs.GetInt("Level"));
         Run("wait 9");
         Assert.Equal(0, Pos("LevelComplete").y, 3);
+        Run("wait 2");
+        Assert.Equal(1, Count("ad: chartboost"));
         Assert.Equal(0, Host.errors);
     }
 }

@@ -61,7 +61,7 @@ public class TrackTests
         Level(1, 1);
         Track.pause = true;
         Run("hit NewsVan TrafficCar", "wait 1.2");
-        Assert.False(Track.crashed);
+        Assert.False(Track.gameOver);
         Run("wait 0.2");
         Assert.True(Track.crashed && Track.gameOver);
         Assert.Equal(1, Count("vibrate"));
