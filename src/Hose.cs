@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class Hose : MonoBehaviour
 {
-	// Fields
 	public ParticleSystem[] hoseWaterSystems;
 	public Renderer systemRenderer;
 
@@ -104,7 +103,7 @@ public class Hose : MonoBehaviour
                 if ((GameManager.Instance.decreaseWater > 0.0f) && consumeWater)
                 {
                     // Smoothly transitions the power of the hose systems.
-                    m_Power = Mathf.Lerp(m_Power, this.power, (Time.deltaTime * this.changeSpeed));
+                    m_Power = Mathf.Lerp(m_Power, power, Time.deltaTime * changeSpeed);
 
                     // Toggle the renderer of the system.
                     if (Input.GetKeyDown(KeyCode.U))

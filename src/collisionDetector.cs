@@ -254,11 +254,11 @@ public class collisionDetector : MonoBehaviour
         iTween.MoveTo(GameObject.Find("pause"), iTween.Hash("y", 15f, "time", 1f, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(GameObject.Find("Timer"), iTween.Hash("y", 15f, "time", 1f, "easetype", iTween.EaseType.linear));
         if (PlayerPrefs.GetInt("levelCondiotions") >= 1 && PlayerPrefs.GetInt("levelCondiotions") <= 9)
-            iTween.MoveTo(GameObject.Find("LevelComplete"), iTween.Hash("y", 0f, "time", 1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "hideLevelCompBox", "oncompletetarget", this.gameObject));
+            iTween.MoveTo(GameObject.Find("LevelComplete"), iTween.Hash("y", 0f, "time", 1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "hideLevelCompBox", "oncompletetarget", gameObject));
         else
         {
             GameObject.Find("nextbtn").SetActive(false);
-            iTween.MoveTo(GameObject.Find("LevelComplete"), iTween.Hash("y", 0f, "time", 1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "hideLevelCompBox", "oncompletetarget", this.gameObject));
+            iTween.MoveTo(GameObject.Find("LevelComplete"), iTween.Hash("y", 0f, "time", 1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "hideLevelCompBox", "oncompletetarget", gameObject));
         }
 
     }
