@@ -40,7 +40,7 @@ public class BookReadingScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1);
 		if (Counter == 1) {
-			foreach (char letter in lineTxt[levelNum].ToCharArray()) {
+			foreach (char letter in lineTxt[levelNum]) {
 				Count++;
 				GameObject.Find("AutoTyping").GetComponent<tk2dTextMesh>().text += letter;
 				// Each letter takes 0.05 s after the 1 s pause, so a 40-letter line finishes in 3
