@@ -59,8 +59,8 @@ public class collisionDetector : MonoBehaviour
                     GameManager.Instance.cameraCounter = 0;
                     // The root Rigidbody is stopped and made kinematic so physics can't move the
                     // car while the scene plays.
-                    other.gameObject.transform.root.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-                    other.gameObject.transform.root.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+                    other.transform.root.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                    other.transform.root.gameObject.GetComponent<Rigidbody>().isKinematic = true;
                     StartCoroutine(showAnim());
 
                     // The next level unlocks only when the level being played equals the highest

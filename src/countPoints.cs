@@ -19,19 +19,19 @@ public class countPoints : MonoBehaviour
             {
                 // checkPointCounter is the index of the next checkpoint to pass. With 3 children,
                 // the counter goes 1, 2, 3, and the third pass sets allCheckPoints.
-                if (GameManager.Instance.checkPointCounter < transform.parent.gameObject.transform.childCount)
+                if (GameManager.Instance.checkPointCounter < transform.parent.childCount)
                 {
                     GameObject.Find("collectSound").GetComponent<AudioSource>().Play();
                     GameManager.Instance.checkPointCounter++;
                     // A respawn uses this checkpoint's world position and rotation.
-                    GameManager.Instance.carRespawnPos = gameObject.transform.position;
-                    GameManager.Instance.carRespawnRot = gameObject.transform.eulerAngles;
-                    transform.parent.gameObject.transform.GetChild(GameManager.Instance.checkPointCounter - 1).gameObject.SetActive(false);
-                    if ((GameManager.Instance.checkPointCounter) + 1 <= transform.parent.gameObject.transform.childCount)
+                    GameManager.Instance.carRespawnPos = transform.position;
+                    GameManager.Instance.carRespawnRot = transform.eulerAngles;
+                    transform.parent.GetChild(GameManager.Instance.checkPointCounter - 1).gameObject.SetActive(false);
+                    if (GameManager.Instance.checkPointCounter + 1 <= transform.parent.childCount)
                     {
-                        transform.parent.gameObject.transform.GetChild(GameManager.Instance.checkPointCounter).gameObject.SetActive(true);
+                        transform.parent.GetChild(GameManager.Instance.checkPointCounter).gameObject.SetActive(true);
                     }
-                    if (GameManager.Instance.checkPointCounter == transform.parent.gameObject.transform.childCount)
+                    if (GameManager.Instance.checkPointCounter == transform.parent.childCount)
                     {
                         GameManager.Instance.allCheckPoints = true;
                         print("full" + GameManager.Instance.checkPointCounter);

@@ -40,7 +40,7 @@ public class makeCementTexture : MonoBehaviour {
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        transform.parent.gameObject.transform.GetChild((div * 3) + i).gameObject.SetActive(true);
+                        transform.parent.GetChild((div * 3) + i).gameObject.SetActive(true);
                         yield return new WaitForSeconds(1);
                     }
                 }
